@@ -112,7 +112,7 @@ public class CameraFollow01 : MonoBehaviour
         else
         {
             // TransformPoint keeps the offset in the target's frame, so the camera turns with the
-            // car; line 128 uses a fixed world offset instead.
+            // car; the branch above uses a fixed world offset instead.
             desiredPosition = target.TransformPoint(offsetLocalPosition);
         }
        
