@@ -71,7 +71,7 @@ public class CarCameraTests : SceneTest
         var from = camera.transform.rotation;
         scene.Frame("w");
         Assert.Equal(4.2f, camera.laSmoothSpeedRotation, 4);
-        Near(Quaternion.Lerp(from, Quaternion.LookRotation(scene.car.position - camera.transform.position), 4.2f * 0.02f), camera.transform.rotation);
+        Near(Quaternion.Lerp(from, Quaternion.LookRotation(scene.car.position - camera.transform.position), 4.2f * Time.deltaTime), camera.transform.rotation);
         for (int i = 0; i < 100; i++)
         {
             scene.Frame("");
